@@ -1,0 +1,5 @@
+using DiskCardGame;
+using System;
+using System.Collections.Generic;
+namespace InscryptionMinecraftMod { public class AbilityRegistrationInfo { public Ability ability; public string name; public string description; public Type behaviourType; public AbilityInfo info; } public static class CustomAbilityRegistry { private static readonly Dictionary<Ability, AbilityRegistrationInfo> _byAbility = new Dictionary<Ability, AbilityRegistrationInfo>(); private static readonly Dictionary<string, Type> _byTypeName = new Dictionary<string, Type>(); public static IEnumerable<AbilityRegistrationInfo> All => _byAbility.Values; public static void Add(AbilityRegistrationInfo reg) { if (reg == null || reg.behaviourType == null) return; _byAbility[reg.ability] = reg; _byTypeName[reg.ability.ToString()] = reg.behaviourType; } public static Type ResolveType(string typeName) { if (string.IsNullOrEmpty(typeName)) return null; return _byTypeName.TryGetValue(typeName, out var t) ? t : null; } public static AbilityInfo GetInfo(Ability ability) => _byAbility.TryGetValue(ability, out var r) ? r.info : null; }
+}

@@ -1,0 +1,2 @@
+using DiskCardGame;
+namespace InscryptionMinecraftMod { public abstract class ExtendedAbilityBehaviour : AbilityBehaviour { } }

@@ -1,0 +1,2 @@
+using DiskCardGame;
+namespace InscryptionMinecraftMod.Sigils { public class EnchantingBehaviour : MCSigilBehaviour { public static Ability ability; public override Ability Ability => ability; public static bool CanEnchant(CardInfo card) { if (ReflectionHelper.HasTrait(card, "MC_STEVE")) return false; if (card.name == "MC_fox") return false; return ReflectionHelper.HasTrait(card, "MC_EQUIPMENT"); } } }

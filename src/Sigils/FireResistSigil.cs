@@ -1,0 +1,2 @@
+using DiskCardGame;
+namespace InscryptionMinecraftMod.Sigils { public class FireResistBehaviour : MCSigilBehaviour { public static Ability ability; public override Ability Ability => ability; public static bool HasFireResistOnBoard() { if (BoardManager.Instance == null) return false; foreach (var slot in BoardManager.Instance.PlayerSlotsCopy) if (slot.Card != null && SigilHelpers.HasAbility(slot.Card.Info, "MC_FireResist")) return true; return false; } } }

@@ -1,0 +1,2 @@
+using DiskCardGame;
+namespace InscryptionMinecraftMod.Sigils { public class MiningBehaviour : MCSigilBehaviour { public static Ability ability; public override Ability Ability => ability; public static int GetMiningBonusOnBoard() { int c = 0; if (BoardManager.Instance == null) return 0; foreach (var slot in BoardManager.Instance.PlayerSlotsCopy) if (slot.Card != null && SigilHelpers.HasAbility(slot.Card.Info, "MC_Mining")) c++; return c; } } }

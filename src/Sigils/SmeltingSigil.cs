@@ -1,0 +1,2 @@
+using DiskCardGame;
+namespace InscryptionMinecraftMod.Sigils { public class SmeltingBehaviour : MCSigilBehaviour { public static Ability ability; public override Ability Ability => ability; public static bool HasSmeltingOnBoard() { if (BoardManager.Instance == null) return false; foreach (var slot in BoardManager.Instance.PlayerSlotsCopy) if (slot.Card != null && SigilHelpers.HasAbility(slot.Card.Info, "MC_Smelting")) return true; return false; } } }

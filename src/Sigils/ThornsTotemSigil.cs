@@ -1,0 +1,3 @@
+using DiskCardGame;
+using System.Collections.Generic;
+namespace InscryptionMinecraftMod.Sigils { public class ThornsBehaviour : MCSigilBehaviour { public static Ability ability; public override Ability Ability => ability; public static bool HasThornsEquipped() { return EquippedSignals.Has("MC_Thorns"); } } public class TotemBehaviour : MCSigilBehaviour { public static Ability ability; public override Ability Ability => ability; public static bool HasTotemEquipped() { return EquippedSignals.Has("MC_Totem"); } public static bool TryConsumeTotem() { if (!SigilState.TotemConsumedThisRun && HasTotemEquipped()) { SigilState.TotemConsumedThisRun = true; EquippedSignals.Remove("MC_Totem"); LogHelper.Log("Totem consumed! Steve revived."); return true; } return false; } } }
