@@ -6,7 +6,7 @@ namespace InscryptionMinecraftMod.Cards
 {
     public static class CardManager
     {
-        private const string ModPrefix = "MC"; // 统一 MC_ 前缀
+        internal const string ModPrefix = "MC"; // 统一 MC_ 前缀
 
         /// <summary>注册全部卡牌。</summary>
         public static void RegisterAllCards()

@@ -30,7 +30,7 @@ namespace InscryptionMinecraftMod.Sigils
             if (opposing.Card != null)
                 ReflectionHelper.TakeDamage(opposing.Card, damage, Card);
             else
-                yield return Singleton<LifeManager>.Instance.ShowDamageSequence(damage, 1, true, 0f);
+                yield return Singleton<LifeManager>.Instance.ShowDamageSequence(damage, 1, false, 0f);
 
             // The stack grows whether the hit landed on a card or went through the damage
             // sequence.

@@ -25,7 +25,7 @@ namespace InscryptionMinecraftMod.Sigils
             if (opposing.Card != null)
                 ReflectionHelper.TakeDamage(opposing.Card, damage, Card);
             else
-                yield return Singleton<LifeManager>.Instance.ShowDamageSequence(damage, 1, true, 0f);
+                yield return Singleton<LifeManager>.Instance.ShowDamageSequence(damage, 1, false, 0f);
 
             // 投掷后离场回手
             yield return ReflectionHelper.ExitBoard(Card, 0f, Vector3.zero);
