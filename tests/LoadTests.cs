@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using DiskCardGame;
 using HarmonyLib;
 using InscryptionMinecraftMod.Patches;
@@ -42,8 +43,13 @@ namespace InscryptionMinecraftMod.Tests
             Assert.Equal(new[] { SigilIds.WeaponEquip, SigilIds.ArmorEquip, SigilIds.HeavyHit, SigilIds.Throw },
                 SigilIds.All.Where(id => infos.Single(info => info.ability == SigilAbilityMap.Map[id]).activated));
             Assert.Equal(SigilAbilityMap.Map[SigilIds.Throw], ThrowBehaviour.ability);
+            var declaresActivated = typeof(AbilityManager).GetMethod("DeclaresActivatedHook", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.True((bool)declaresActivated.Invoke(null, new object[] { typeof(FarThrowBehaviour) }));
             Assert.Equal(5, infos.Single(info => info.ability == MiningBehaviour.ability).pixelIcon.texture.width);
         }
+
+        /// <summary>An activated sigil that only inherits its activation hook.</summary>
+        private class FarThrowBehaviour : ThrowBehaviour { }
 
         [Fact]
         public void CardsAreInTheGamesCardListWithStatsSigilsAndTags()
