@@ -14,7 +14,7 @@ namespace InscryptionMinecraftMod.Sigils
         /// <summary>
         /// Every sigil is registered under this same GUID.
         /// </summary>
-        private const string Guid = "com.inscryption.minecraftmod";
+        private const string Guid = MinecraftModPlugin.PluginGUID;
 
         public static void RegisterAllSigils()
         {
