@@ -11,22 +11,22 @@ namespace InscryptionMinecraftMod.Cards
     public static class CardHelper
     {
         /// <summary>
-        /// A card named MC_{name}: attack lp, health lk, bones cost lc, blood cost bloodCost, and the
-        /// sigils of the given IDs. isSigilCard marks the main card, Steve.
+        /// A card named MC_{name} with those stats and costs, and the sigils of the given IDs.
+        /// isSteve marks the main card, Steve.
         /// </summary>
-        public static CardInfo New(string name, string displayName, string description, int lp, int lk, int lc, int bloodCost, string[] abilityRawTexts = null, bool isSigilCard = false)
+        public static CardInfo New(string name, string displayName, string description, int attack, int health, int bonesCost, int bloodCost, string[] sigils = null, bool isSteve = false)
         {
             CardInfo info = ScriptableObject.CreateInstance<CardInfo>();
             info.name = CardManager.ModPrefix + "_" + name;
             info.displayedName = displayName;
             info.description = description;
-            info.baseAttack = lp;
-            info.baseHealth = lk;
-            info.bonesCost = lc;
+            info.baseAttack = attack;
+            info.baseHealth = health;
+            info.bonesCost = bonesCost;
             info.cost = bloodCost;
-            foreach (string id in abilityRawTexts ?? new string[0])
+            foreach (string id in sigils ?? new string[0])
                 if (SigilAbilityMap.Map.TryGetValue(id, out Ability ability)) info.abilities.Add(ability);
-            if (isSigilCard) CardTags.Add(info.name, "MC_STEVE");
+            if (isSteve) CardTags.Add(info.name, "MC_STEVE");
             CardArt.Apply(info);
             AbilityManager.GetAllData(typeof(CardInfo))?.Add(info);
             return info;

@@ -26,14 +26,14 @@ namespace InscryptionMinecraftMod.Cards
         {
             // ── 随从 ──
             CardHelper.New(name: "fox", displayName: "狐狸", description: "唯一的随从卡，负责产出道具",
-                lp: 1, lk: 5, lc: 0, bloodCost: 2,
-                abilityRawTexts: new[] { SigilIds.InfiniteItem });
+                attack: 1, health: 5, bonesCost: 0, bloodCost: 2,
+                sigils: new[] { SigilIds.InfiniteItem });
 
             // ── 主体 ──
             CardHelper.New(name: "steve", displayName: "史蒂夫",
                 description: "唯一主体卡，所有装备最终都叠到他身上。血量归零即本局失败。",
-                lp: 1, lk: 10, lc: 0, bloodCost: 0,
-                isSigilCard: true);
+                attack: 1, health: 10, bonesCost: 0, bloodCost: 0,
+                isSteve: true);
         }
 
         private static void RegisterWeaponCards()
@@ -100,12 +100,12 @@ namespace InscryptionMinecraftMod.Cards
 
         private static void RegisterMobCards()
         {
-            CardHelper.New("zombie", "僵尸", "基础杂兵", lp: 2, lk: 4, lc: 0, bloodCost: 1);
-            CardHelper.New("skeleton", "骷髅", "远程杂兵", lp: 3, lk: 2, lc: 0, bloodCost: 1);
-            CardHelper.New("creeper", "苦力怕", "一次性爆伤", lp: 4, lk: 1, lc: 0, bloodCost: 2);
-            CardHelper.New("spider", "蜘蛛", "快速但虚弱", lp: 1, lk: 3, lc: 0, bloodCost: 1);
-            CardHelper.New("wolf", "狼", "可驯服的均衡型", lp: 3, lk: 3, lc: 0, bloodCost: 2);
-            CardHelper.New("pig", "猪", "纯肉盾", lp: 0, lk: 4, lc: 0, bloodCost: 1);
+            CardHelper.New("zombie", "僵尸", "基础杂兵", attack: 2, health: 4, bonesCost: 0, bloodCost: 1);
+            CardHelper.New("skeleton", "骷髅", "远程杂兵", attack: 3, health: 2, bonesCost: 0, bloodCost: 1);
+            CardHelper.New("creeper", "苦力怕", "一次性爆伤", attack: 4, health: 1, bonesCost: 0, bloodCost: 2);
+            CardHelper.New("spider", "蜘蛛", "快速但虚弱", attack: 1, health: 3, bonesCost: 0, bloodCost: 1);
+            CardHelper.New("wolf", "狼", "可驯服的均衡型", attack: 3, health: 3, bonesCost: 0, bloodCost: 2);
+            CardHelper.New("pig", "猪", "纯肉盾", attack: 0, health: 4, bonesCost: 0, bloodCost: 1);
         }
 
         private static void RegisterMaterialCards()
