@@ -27,7 +27,6 @@ namespace InscryptionMinecraftMod.Sigils
             // retried by a later call.
             _registered = true;
 
-            // 原 8 印
             Register(SigilIds.InfiniteItem, "无限道具", "花费 5 骨币，随机获得 1 个道具",   typeof(InfiniteItemBehaviour));
             Register(SigilIds.WeaponEquip,  "武器装备", "点击印记：史蒂夫攻击 +(本卡攻击 − 1)，此卡退场", typeof(WeaponEquipBehaviour));
             Register(SigilIds.JumpSlash,    "跳劈",     "跳劈时攻击额外 +2", typeof(JumpSlashBehaviour));
@@ -37,7 +36,6 @@ namespace InscryptionMinecraftMod.Sigils
             Register(SigilIds.Smelting,     "熔炼",     "熔炉无需燃料且产出翻倍",   typeof(SmeltingBehaviour));
             Register(SigilIds.FireResist,   "抗火",     "下界不受岩浆伤害",   typeof(FireResistBehaviour));
 
-            // 增补：耐久 / 附魔亲和 / 搬运 / 荆棘 / 图腾 / 重击 / 高跳 / 投掷
             Register(SigilIds.Durability,   "耐久",     "转移时不扣惩罚项",   typeof(DurabilityBehaviour));
             Register(SigilIds.Enchanting,   "附魔亲和", "可附魔，可叠 2 条",   typeof(EnchantingBehaviour));
             Register(SigilIds.Carry,        "搬运",     "上场时抽 1 张牌",   typeof(CarryBehaviour));
